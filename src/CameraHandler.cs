@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Publishes itself through a static field so other scripts can reach this camera.
+/// </summary>
+public class CameraHandler : MonoBehaviour
+{
+    public static CameraHandler instance1;
+
+	// Use this for initialization
+	void Start ()
+    {
+        instance1 = this;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+
+	}
+
+}
