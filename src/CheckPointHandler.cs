@@ -5,7 +5,7 @@ public class CheckPointHandler : MonoBehaviour {
 
     public	List <CheckPoint>	_CheckPoints	=	new List<CheckPoint>();
     /// <summary>
-    /// Sums reward values of unrewarded checkpoints whose reward value is at most the given time.
+    /// Sums reward values of unrewarded checkpoints whose survival time is at most the given time.
     /// Scanning stops at the first checkpoint above it, so the list must be in ascending order; an
     /// empty list returns 0.
     /// </summary>
@@ -14,9 +14,7 @@ public class CheckPointHandler : MonoBehaviour {
         int lRewardValue    =   0;
         for (int i = 0; i < _CheckPoints.Count; i++)
         {
-            // The comparison uses RewardValue, not mSurvivalTime, so reward 5 is paid once the
-            // time reaches 5.
-            if (_CheckPoints[i].RewardValue <= pSurvivalTime)
+            if (_CheckPoints[i].SurvivalTime <= pSurvivalTime)
             {
                 if (!_CheckPoints[i].IsRewarded)
                 {
@@ -47,6 +45,14 @@ public class CheckPoint
 
     [SerializeField]
     bool	mIsRewarded;
+
+    public int SurvivalTime
+    {
+        get
+        {
+            return mSurvivalTime;
+        }
+    }
 
     public int RewardValue
     {

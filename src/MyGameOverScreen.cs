@@ -114,6 +114,7 @@ public class MyGameOverScreen : GUIItemsManager {
 
 
     public void DisableButton() {
+        _PlayButton.SetActive(false);
     }
     private void Start() {
         Init();

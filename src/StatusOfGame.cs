@@ -105,6 +105,10 @@ public class StatusOfGame : MonoBehaviour
     }
     public void resetPlayerOnResume()
     {
+        // Gives back what OnGamePause took: the body moves again with its saved velocities.
+        loadedPlayer.GetComponent<Rigidbody>().isKinematic = false;
+        loadedPlayer.GetComponent<Rigidbody>().velocity = onpauseVelocity;
+        loadedPlayer.GetComponent<Rigidbody>().angularVelocity = onPuaseAngularVelocity;
     }
     public void onGameRestart()
     {

@@ -68,8 +68,8 @@ public class TrackLevelHandler : MonoBehaviour
 	public void ChangeEnviroment(TrackInfo TrackTransform,TrackInfo relativeTrack, int trackNumber)
 	{
 		if (trackNumber == 0) {
-			// Wraps back to zero only when the index is past the end; nothing here advances the
-			// index.
+			// Advances to the next environment and wraps back to zero past the end.
+			firstTrackIndex++;
 			if (firstTrackIndex >= firstTrack.Length) {
 				firstTrackIndex = 0;
 			}
@@ -77,6 +77,7 @@ public class TrackLevelHandler : MonoBehaviour
 			surfaceMovement.Track1Reference = firstTrack [firstTrackIndex].trackRefPoint.transform;
 			surfaceMovement.track1ObscreatePos = firstTrack [firstTrackIndex].obstacleCreatPoint.transform;
 		} else {
+			secondTrackIndex++;
 			if (secondTrackIndex >= secondTrack.Length) {
 				secondTrackIndex = 0;
 			}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A plain button item.
+/// </summary>
+public class GUIItemButton : GUIItem
+{
+}
