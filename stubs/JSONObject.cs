@@ -3,11 +3,14 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 public class JSONObject
 {
     public enum Type { NULL, STRING, NUMBER, OBJECT, ARRAY, BOOL }
+
+    static readonly JsonSerializerOptions sPlain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
     public Type type = Type.NULL;
     public string str;
@@ -51,11 +54,11 @@ public class JSONObject
     {
         switch (type)
         {
-            case Type.STRING: return JsonSerializer.Serialize(str);
+            case Type.STRING: return JsonSerializer.Serialize(str, sPlain);
             case Type.NUMBER: return n.ToString("R", CultureInfo.InvariantCulture);
             case Type.BOOL: return b ? "true" : "false";
             case Type.ARRAY: return "[" + string.Join(",", list.Select(Print)) + "]";
-            case Type.OBJECT: return "{" + string.Join(",", keys.Select((key, i) => JsonSerializer.Serialize(key) + ":" + Print(list[i]))) + "}";
+            case Type.OBJECT: return "{" + string.Join(",", keys.Select((key, i) => JsonSerializer.Serialize(key, sPlain) + ":" + Print(list[i]))) + "}";
             default: return "null";
         }
     }

@@ -45,6 +45,7 @@ namespace UnityEngine
         static readonly HashSet<(int, int)> sIgnored = new HashSet<(int, int)>();
         static HashSet<(Collider, Collider)> sTouching = new HashSet<(Collider, Collider)>();
         static GameObject sDragged;
+        const float ContactOffset = 1e-3f;
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
         {
@@ -77,7 +78,7 @@ namespace UnityEngine
                     enter = System.Math.Max(enter, System.Math.Min(a, b));
                     exit = System.Math.Min(exit, System.Math.Max(a, b));
                 }
-                if (enter >= 0 && enter <= exit && enter <= nearest)
+                if (enter >= 0 && enter <= exit && enter <= nearest + ContactOffset)
                 {
                     nearest = enter;
                     hitInfo = new RaycastHit { collider = c, point = origin + d * enter };
@@ -98,17 +99,18 @@ namespace UnityEngine
             List<Collider> colliders = Colliders();
             foreach (Rigidbody body in Host.Objects.Select(o => o.GetComponent<Rigidbody>()).Where(b => b != null && !b.isKinematic))
             {
-                if (body.useGravity) body.velocity += gravity * deltaTime;
                 Collider own = body.GetComponent<Collider>();
                 float bottomBefore = own != null ? own.Min.y : 0;
                 body.transform.position += body.velocity * deltaTime;
-                if (own == null || body.velocity.y >= 0) continue;
-                Collider ground = colliders.FirstOrDefault(c => c != own && !c.isTrigger && !Ignored(own, c) && c.Overlaps(own) && bottomBefore >= c.Max.y - 1e-4f);
+                Collider ground = own == null || body.velocity.y >= 0 ? null :
+                    colliders.FirstOrDefault(c => c != own && !c.isTrigger && !Ignored(own, c) && c.Overlaps(own) && bottomBefore >= c.Max.y - ContactOffset);
                 if (ground != null)
                 {
                     body.transform.position += Vector3.up * (ground.Max.y - own.Min.y);
                     body.velocity = Vector3.zero;
                 }
+                // After the contact, so that a body resting on a surface still shows a small fall.
+                if (body.useGravity) body.velocity += gravity * deltaTime;
             }
             var touching = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
