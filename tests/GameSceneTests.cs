@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -22,6 +23,20 @@ public class GameSceneTests
         Assert.NotNull(Find("CountDown(Clone)"));
         Assert.NotNull(Find("AlphaBg(Clone)"));
         Assert.Null(Find("MyMainPage(Clone)"));
+    }
+
+    [Fact]
+    public void Job01_SettingOpensTheOptOutPopupAndPlayWaitsUntilItCloses()
+    {
+        Level(1);
+        Tap("Setting");
+        Assert.NotNull(Find("OptOutPopUp(Clone)"));
+        Tap("Play");
+        Assert.Null(Player);
+        Tap("Close");
+        Assert.Null(Find("OptOutPopUp(Clone)"));
+        Tap("Play");
+        Assert.NotNull(Player);
     }
 
     [Fact]
@@ -93,6 +108,42 @@ public class GameSceneTests
         tracks.updateLooping(0);
         Assert.Equal(0, tracks.firstTrackIndex);
         Assert.Equal("Track1", surface.firstTrack.name);
+    }
+
+    [Fact]
+    public void Job04_ObstaclesComeFromTheCurrentLevelInShuffledOrder()
+    {
+        Level(1);
+        ObstacleCreation obstacles = GameManager.instance._ObstaclesCreation;
+        Transform point = new GameObject("Point").transform;
+        obstacles.CreateObstacle(point);
+        obstacles.CreateObstacle(point);
+        Assert.Equal(new[] { "Stone(Clone)", "Wall(Clone)" }, new[] { point.GetChild(0).name, point.GetChild(1).name }.OrderBy(n => n));
+        Status._GameTime = 21;
+        obstacles.CreateObstacle(point);
+        obstacles.CreateObstacle(point);
+        Assert.Equal(new[] { "FallingRock(Clone)", "Stone(Clone)" }, new[] { point.GetChild(2).name, point.GetChild(3).name }.OrderBy(n => n));
+        Status._GameTime = 0;
+        obstacles.Init();
+        obstacles.CreateObstacle(point);
+        Assert.Contains(point.GetChild(4).name, new[] { "Stone(Clone)", "Wall(Clone)" });
+    }
+
+    [Fact]
+    public void Job04_FallingObstacleMovesToItsPointOnceThePlayerIsNear()
+    {
+        Scene(() => new GameObject("Player(Clone)"));
+        FallingObstacle falling = new GameObject("Rock").AddComponent<FallingObstacle>();
+        falling.transform.position = new Vector3(0, 5, 20);
+        falling._moveTowardsPoint = new GameObject("Landing").transform;
+        falling._moveTowardsPoint.position = new Vector3(0, 1, 4);
+        Seconds(1);
+        Assert.Equal(new Vector3(0, 5, 20), falling.transform.position);
+        falling.transform.position = new Vector3(0, 5, 6);
+        Seconds(0.2f);
+        Assert.Equal(new Vector3(0, 5 - 4 / Mathf.Sqrt(5), 6 - 2 / Mathf.Sqrt(5)), falling.transform.position);
+        Seconds(1);
+        Assert.Equal(new Vector3(0, 1, 4), falling.transform.position);
     }
 
     [Fact]

@@ -9,8 +9,19 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public Vector3 angularVelocity;
-        public bool isKinematic;
         public bool useGravity = true;
+        bool mIsKinematic;
+
+        /// <summary>A kinematic body is not moved by its velocity, which it loses.</summary>
+        public bool isKinematic
+        {
+            get => mIsKinematic;
+            set
+            {
+                mIsKinematic = value;
+                if (value) velocity = angularVelocity = Vector3.zero;
+            }
+        }
 
         public void MovePosition(Vector3 position) => transform.position = position;
 
