@@ -83,13 +83,11 @@ namespace UnityEngine
                 Host.Call(script, methodName, value == null ? new object[0] : new[] { value });
         }
 
-        static IEnumerable<GameObject> Active => Host.sObjects.Where(o => o.InScene && o.activeInHierarchy).ToList();
-
         /// <summary>An active object by name, or by a path of names such as "LEVELMANAGER/SurfaceManager".</summary>
         public static GameObject Find(string name)
         {
             string[] path = name.Split('/');
-            return Active.FirstOrDefault(o =>
+            return Host.Objects.FirstOrDefault(o =>
             {
                 Transform t = o.transform;
                 for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
@@ -98,8 +96,8 @@ namespace UnityEngine
             });
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) => Active.FirstOrDefault(o => o.tag == tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Active.Where(o => o.tag == tag).ToArray();
+        public static GameObject FindGameObjectWithTag(string tag) => Host.Objects.FirstOrDefault(o => o.tag == tag);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Host.Objects.Where(o => o.tag == tag).ToArray();
     }
 
     public class Component : Object
