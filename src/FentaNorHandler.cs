@@ -111,8 +111,8 @@ public class FentaNorHandler : MonoBehaviour
         Camera.main.GetComponent<AudioSource>().volume = 1;
         if(mLowScoreReplayOption)
         {
-            GameObject.Find("GameOverScreen(Clone)").GetComponent<MyGameOverScreen>().PlayButtonEnable();
             _PlayAgainLoad = true;
+            GameObject.Find("GameOverScreen(Clone)").GetComponent<MyGameOverScreen>().PlayButtonEnable();
         }
     }
 

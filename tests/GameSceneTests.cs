@@ -406,10 +406,11 @@ public class GameSceneTests
         Assert.Equal(1, Count("Calling FentaNorUnity.PostScore"));
 
         sdk.SendMessage("FentaNorPlay");
+        Seconds(2.1f);
+        Assert.NotNull(Find("GameOverScreen(Clone)/PlayAgain"));
         sdk.SendMessage("FentaNorShown");
         Assert.Null(Find("GameOverScreen(Clone)/PlayAgain"));
         sdk.SendMessage("FentaNorHidden");
-        Seconds(2.1f);
         Assert.NotNull(Find("GameOverScreen(Clone)/PlayAgain"));
         Seconds(2);
         sdk.SendMessage("FentaNorPlay");
