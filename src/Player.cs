@@ -133,6 +133,7 @@ public class Player : MonoBehaviour
 	void Reset ()
 	{
 		PlayerEndZ = transform.position.z;
+		transform.position = new Vector3 (targetX, transform.position.y, transform.position.z);
 		transform.rotation = Quaternion.identity;
 		jump = false;
 	}

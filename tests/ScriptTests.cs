@@ -38,12 +38,16 @@ public class ScriptTests
         Assert.False(player.jump);
         Assert.Equal(0, player.transform.eulerAngles.x);
         Assert.Equal(0.7038305f, player.transform.position.y, 3);
-        Assert.InRange(player.transform.position.x, 1.5f, 2.5f);
+        Assert.Equal(2, player.transform.position.x, 3);
 
-        player.transform.position = new Vector3(2, 0.7038305f, 0);
         Drag(400, 200, 500, 210);
         Assert.Equal(2, player.targetX);
         Assert.False(player.jump);
+        Drag(400, 200, 300, 190);
+        Assert.Equal(0, player.targetX);
+        Host.Frames(50);
+        Assert.False(player.jump);
+        Assert.Equal(0, player.transform.position.x, 3);
         Drag(400, 200, 400, 300);
         Assert.True(player.jump);
         Assert.Equal(new Vector3(0, 20 / 6.8f, 10), player.GetComponent<Rigidbody>().velocity + Vector3.up * 9.81f * 0.04f);
