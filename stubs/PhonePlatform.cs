@@ -5,7 +5,6 @@ using UnityEngine;
 
 public static class PhonePlatform
 {
-    static bool sSignedIn;
     static bool sNextPurchasePaid;
     static int sBestScore;
 
@@ -23,10 +22,6 @@ public static class PhonePlatform
         {
             case eEXTERNAL_REQ_TYPE.Show_Video_Ads:
                 return VideoAdsFail ? "false" : "true";
-            case eEXTERNAL_REQ_TYPE.SignIn:
-            case eEXTERNAL_REQ_TYPE.SignOut:
-                sSignedIn = pRequest == eEXTERNAL_REQ_TYPE.SignIn;
-                return "true";
             case eEXTERNAL_REQ_TYPE.Send_Score:
                 if (int.TryParse(pData, out int lScore) && lScore > sBestScore) sBestScore = lScore;
                 return "true";
