@@ -43,14 +43,13 @@ public class PlayerJumpController : MonoBehaviour
                     break;
                 case MovementState.Up:
                     mfDiffTime = Time.time - mfStartTime;
-                    // The gravity term is added while rising, so this is not standard
-                    // deceleration. Adding the full distance to the current y every frame makes
-                    // the rise speed up until the peak clamp stops it.
-                    mfDistance = (mfInitialVelocity * mfDiffTime) + (mfGravity * (mfDiffTime * mfDiffTime) * 0.5f);
+                    // Height above the ground at this time since the jump: v t - g t t / 2, which
+                    // peaks at v / g seconds.
+                    mfDistance = (mfInitialVelocity * mfDiffTime) - (mfGravity * (mfDiffTime * mfDiffTime) * 0.5f);
                     temp = myTransform.position;
-                    temp.y += mfDistance;
+                    temp.y = mfGroundPosition + mfDistance;
                     myTransform.position = temp;
-                    if (temp.y >= mfMaximumPosition)
+                    if (temp.y >= mfMaximumPosition || mfDiffTime >= mfInitialVelocity / mfGravity)
                     {
                         temp.y = mfMaximumPosition;
                         myTransform.position = temp;
@@ -59,11 +58,11 @@ public class PlayerJumpController : MonoBehaviour
                     break;
                 case MovementState.Down:
                     mfDiffTime = Time.time - mfStartTime;
-                    mfDistance = (mfInitialVelocity * mfDiffTime) + (mfGravity * (mfDiffTime * mfDiffTime) * 0.5f);
+                    mfDistance = (mfGravity * (mfDiffTime * mfDiffTime) * 0.5f);
                     temp = myTransform.position;
-                    // The fall subtracts an accumulated distance every frame and stops at the
+                    // The fall starts at rest from the peak, g t t / 2 below it, and stops at the
                     // ground clamp.
-                    temp.y -= mfDistance;
+                    temp.y = mfMaximumPosition - mfDistance;
                     myTransform.position = temp;
                     if (temp.y <= mfGroundPosition)
                     {

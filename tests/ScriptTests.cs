@@ -77,14 +77,18 @@ public class ScriptTests
         Scene(() => obj = new GameObject("Jumper"));
         obj.AddComponent<PlayerJumpController>();
         Host.Frame();
-        float highest = 0;
         Host.Key(KeyCode.Space, true);
-        for (int i = 0; i < 100; i++)
+        float[] heights = new float[110];
+        for (int i = 0; i < heights.Length; i++)
         {
             Host.Frame();
-            highest = System.Math.Max(highest, obj.transform.position.y);
+            heights[i] = obj.transform.position.y;
         }
-        Assert.Equal(5f, highest, 3);
+        int peak = System.Array.IndexOf(heights, 5f);
+        // Half a second up from the ground, and half a second down from the peak: v t - g t t / 2 and 5 - g t t / 2.
+        Assert.InRange(heights[25], 3.74f, 3.76f);
+        Assert.InRange(peak, 50, 51);
+        Assert.InRange(heights[peak + 25], 3.74f, 3.76f);
         Assert.Equal(0f, obj.transform.position.y, 3);
     }
 
