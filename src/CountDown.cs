@@ -65,7 +65,7 @@ public class CountDown : MonoBehaviour
 				GetComponent<GUITexture>().texture = countDown[countIndex];
 				countIndex++;
                 SoundManagerFinal.Instance.PlaySFX(eSFXType.Go);
-                transform.localScale = new Vector3(0.17f,transform.localScale.x,transform.localScale.z);
+                transform.localScale = new Vector3(0.17f,transform.localScale.y,transform.localScale.z);
 			}
 			else if (countIndex == 3)
 			{

@@ -15,7 +15,9 @@ public class FallingObstacle : MonoBehaviour
     void Start()
     {
         // Depends on the spawned player being named Player(Clone) when this starts.
-        mPlayer = GameObject.Find("Player(Clone)").transform;
+        GameObject lPlayer = GameObject.Find("Player(Clone)");
+        if (lPlayer != null)
+            mPlayer = lPlayer.transform;
         mMyTransform = transform;
     }
 

@@ -125,6 +125,7 @@ public class PlayerCollider : MonoBehaviour
 	/// </summary>
 	void ReviveClone(Transform obj)
 	{
+		obj.gameObject.SetActive(false);
 		Destroy(obj.gameObject);
 		Destroy(GameObject.FindGameObjectWithTag("Enemy"));
 		GameObject Temp = Instantiate(ExplosionPrefab, obj.position, Quaternion.identity) as GameObject;
