@@ -31,8 +31,7 @@ public class CountDown : MonoBehaviour
 		
 		// A slow motion object in the scene halves the step time, so the countdown takes about
 		// half as long.
-		GameObject G = GameObject.Find("SlowMotion(Clone)");
-		if( G != null){
+		if(GameObject.Find("SlowMotion(Clone)") != null){
 			delay = 0.5f;
 		}
 	}

@@ -21,16 +21,14 @@ public class LevelHandler : MonoBehaviour
     void Awake()
     {
         instance2 = this;
-        GameObject a = Instantiate(LoadLevelArray[0], pln1.transform.position, pln1.transform.rotation);
+        surface1 = Instantiate(LoadLevelArray[0], pln1.transform.position, pln1.transform.rotation);
         GameObject aObs = Instantiate(LoadObsticlelArray[0], pln1.transform.position, pln1.transform.rotation);
-        surface1 = a;
         surface1.transform.parent = pln1.transform;
     
         aObs.transform.parent = pln1.transform;
     
-        GameObject b = Instantiate(LoadLevelArray[1], pln2.transform.position, pln2.transform.rotation);
+        surface2 = Instantiate(LoadLevelArray[1], pln2.transform.position, pln2.transform.rotation);
         GameObject bObs = Instantiate(LoadObsticlelArray[0], pln2.transform.position, pln2.transform.rotation);
-        surface2 = b;
         surface2.transform.parent   =   pln2.transform;
     
         bObs.transform.parent   =   pln2.transform;

@@ -356,9 +356,7 @@ public class MyGameOverScreen : GUIItemsManager {
     public override void OnEntryAnimationCompleted() {
         // In sports mode, the score is posted only after the entry animation has finished.
         if (GameSceneHandler.Instance._eGameStates == GameSceneHandler.eGameStates.M_Sports_Mode) {
-            int _mScore = FentaNorHandler.Instance._fentaNorScore;
-
-            FentaNorHandler.Instance.fentaNorPostScore(_mScore);
+            FentaNorHandler.Instance.fentaNorPostScore(FentaNorHandler.Instance._fentaNorScore);
         }
     }
 

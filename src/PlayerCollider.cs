@@ -35,7 +35,7 @@ public class PlayerCollider : MonoBehaviour
 		{
 			instance.PlayerCollision = true;
 			Debug.Log ("CloseButton....");
-            GameObject Temp = Instantiate(ExplosionPrefab, ExplosionPrefab.transform.position, Quaternion.identity) as GameObject;
+            Instantiate(ExplosionPrefab, ExplosionPrefab.transform.position, Quaternion.identity);
             StatusOfGame.instance.stateOfGame = StatusOfGame.gameState.GAMEOVER;
 			// GetFloat gives 0 when no key exists, so the first run with a positive time always
 			// saves it.
@@ -51,7 +51,7 @@ public class PlayerCollider : MonoBehaviour
         {
             instance.PlayerCollision = true;
             Debug.Log("CloseButton....");
-            GameObject Temp = Instantiate(ExplosionPrefab, ExplosionPrefab.transform.position, Quaternion.identity) as GameObject;
+            Instantiate(ExplosionPrefab, ExplosionPrefab.transform.position, Quaternion.identity);
             StatusOfGame.instance.stateOfGame = StatusOfGame.gameState.GAMEOVER;
             if (PlayerPrefs.GetFloat("BestTime") < StatusOfGame.instance._GameTime)
             {
@@ -108,7 +108,7 @@ public class PlayerCollider : MonoBehaviour
 	public void createstone(Transform obj)
 	{
         Destroy(gameObject);
-        GameObject Temp = Instantiate(ExplosionPrefab, obj.position, Quaternion.identity) as GameObject;
+        GameObject Temp = Instantiate(ExplosionPrefab, obj.position, Quaternion.identity);
         Temp.transform.eulerAngles = obj.transform.eulerAngles;
         StatusOfGame.instance.stateOfGame = StatusOfGame.gameState.PAUSE;
         if (PlayerPrefs.GetFloat("BestTime") < StatusOfGame.instance._GameTime)
@@ -128,16 +128,15 @@ public class PlayerCollider : MonoBehaviour
 		obj.gameObject.SetActive(false);
 		Destroy(obj.gameObject);
 		Destroy(GameObject.FindGameObjectWithTag("Enemy"));
-		GameObject Temp = Instantiate(ExplosionPrefab, obj.position, Quaternion.identity) as GameObject;
+		GameObject Temp = Instantiate(ExplosionPrefab, obj.position, Quaternion.identity);
 		Temp.transform.eulerAngles = obj.transform.eulerAngles;
 		CubeController.instance.UpdateState(CubeController.MovementState.Ground);
 		
 		StatusOfGame.instance.stateOfGame = StatusOfGame.gameState.GAMEOVER;
 		
 		
-		GameObject Revive = Instantiate(RevivePage,RevivePage.transform.position, Quaternion.identity) as GameObject;
-		MeshRenderer temp =  GameObject.Find("Player(Clone)").GetComponent<MeshRenderer>();
-		temp.enabled = false;
+		Instantiate(RevivePage,RevivePage.transform.position, Quaternion.identity);
+		GameObject.Find("Player(Clone)").GetComponent<MeshRenderer>().enabled = false;
 		
 
 	}

@@ -30,7 +30,7 @@ public class ReviveScript : GUIItemsManager
 				Debug.Log("CloseButton....");
 				// Destroy waits until the end of the frame, so the lines after it still run.
 				Destroy(gameObject);
-				GameObject Explosion = (GameObject)Instantiate(ExplosionPrefab,ExplosionPrefab.transform.position,Quaternion.identity);
+				Instantiate(ExplosionPrefab,ExplosionPrefab.transform.position,Quaternion.identity);
 				StatusOfGame.instance.stateOfGame = StatusOfGame.gameState.GAMEOVER;
 				// GetFloat gives 0 for an unset key, so the first positive time is saved.
 				if(PlayerPrefs.GetFloat("BestTime") < StatusOfGame.instance._GameTime)
@@ -54,7 +54,7 @@ public class ReviveScript : GUIItemsManager
 			PlayerCollider.instance.PlayerCollision = true;
 			Debug.Log("CloseButton....");
 			Destroy(gameObject);
-			GameObject Explosion = (GameObject)Instantiate(ExplosionPrefab,ExplosionPrefab.transform.position,Quaternion.identity);
+			Instantiate(ExplosionPrefab,ExplosionPrefab.transform.position,Quaternion.identity);
 			StatusOfGame.instance.stateOfGame = StatusOfGame.gameState.GAMEOVER;
 			if(PlayerPrefs.GetFloat("BestTime") < StatusOfGame.instance._GameTime)
 			{

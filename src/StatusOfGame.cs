@@ -77,7 +77,7 @@ public class StatusOfGame : MonoBehaviour
             // later destroy and pause. Other entries spawn at their own prefab position.
             if (obj.name == "Player")
             {
-                loadedPlayer = Instantiate(obj, playerCreatePosition, obj.transform.rotation) as GameObject;
+                loadedPlayer = Instantiate(obj, playerCreatePosition, obj.transform.rotation);
             }
             else
                 Instantiate(obj, obj.transform.position, obj.transform.rotation);
@@ -92,8 +92,7 @@ public class StatusOfGame : MonoBehaviour
             onpauseVelocity = loadedPlayer.GetComponent<Rigidbody>().velocity;
             onPuaseAngularVelocity = loadedPlayer.GetComponent<Rigidbody>().angularVelocity;
             loadedPlayer.GetComponent<Rigidbody>().isKinematic = true;
-            CubeController script = loadedPlayer.GetComponent<CubeController>();
-            script.enabled = false;
+            loadedPlayer.GetComponent<CubeController>().enabled = false;
             moveSurface.enabled = false;
             stateOfGame = StatusOfGame.gameState.PAUSE;
         }

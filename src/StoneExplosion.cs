@@ -16,7 +16,7 @@ public class StoneExplosion : MonoBehaviour
         GameObject gameobject = GameObject.Find("Player(Clone)");
 		// For these three build types, the player is removed and game over is shown only when
 		// PlayerCollider reports a player collision. Other builds do both unconditionally.
-		if((int)ExternalInterfaceHandler.Instance.BuildType == (int)eEXTERNAL_Build_Type.Developer || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Premium ||  ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.FreeWithOutIAP){
+		if(ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Developer || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Premium ||  ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.FreeWithOutIAP){
         if (gameobject != null)
         {
             if (PlayerCollider.instance.PlayerCollision)
@@ -29,8 +29,7 @@ public class StoneExplosion : MonoBehaviour
         {
             if (PlayerCollider.instance.PlayerCollision)
             {
-                ScreenManager script = GameObject.Find("MyScreenManager").GetComponent<ScreenManager>();
-                script.LoadScreen("GameOverScreen");
+                GameObject.Find("MyScreenManager").GetComponent<ScreenManager>().LoadScreen("GameOverScreen");
                 StatusOfGame.instance.stateOfGame = StatusOfGame.gameState.GAMEOVER;
             }
         }
@@ -44,8 +43,7 @@ public class StoneExplosion : MonoBehaviour
 			gameobject = GameObject.Find("GameOverScreen(Clone)");
 			if (gameobject == null)
 			{
-				ScreenManager script = GameObject.Find("MyScreenManager").GetComponent<ScreenManager>();
-				script.LoadScreen("GameOverScreen");
+				GameObject.Find("MyScreenManager").GetComponent<ScreenManager>().LoadScreen("GameOverScreen");
 				StatusOfGame.instance.stateOfGame = StatusOfGame.gameState.GAMEOVER;
 			}
 			Explosion();
