@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class CameraHandler : MonoBehaviour
 {
-    public static CameraHandler instance1;
+    public static CameraHandler instance;
 
 	// Use this for initialization
 	void Start ()
     {
-        instance1 = this;
+        instance = this;
 	}
 	
 	// Update is called once per frame

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LevelHandler : MonoBehaviour
 {
-    public static LevelHandler instance2;
+    public static LevelHandler instance;
 
     public GameObject[] LoadLevelArray;
     public GameObject[] LoadObsticlelArray;
@@ -20,7 +20,7 @@ public class LevelHandler : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        instance2 = this;
+        instance = this;
         surface1 = Instantiate(LoadLevelArray[0], pln1.transform.position, pln1.transform.rotation);
         GameObject aObs = Instantiate(LoadObsticlelArray[0], pln1.transform.position, pln1.transform.rotation);
         surface1.transform.parent = pln1.transform;

@@ -18,7 +18,7 @@ public class MyGameOverScreen : GUIItemsManager {
     public AudioClip buttonPressClip;
     private AudioSource gamemusic;
     public AudioClip onGameOverSound, onGameStartClip;
-    private float laadTime;
+    private float loadTime;
     public float delay;
     private bool changed;
     public GameObject HighScoreAndroid;
@@ -125,7 +125,7 @@ public class MyGameOverScreen : GUIItemsManager {
         gamemusic = mGameManager._MainAudioSource;
         // Scaled game time. Update waits until delay seconds past this before switching to the
         // game-over music.
-        laadTime = Time.time;
+        loadTime = Time.time;
 
         // A "Sounds" value of 0 means sound on, and a missing key also reads as 0. The object name
         // is what OnSelectedEvent matches on, and texture index 0 is the on state.
@@ -207,7 +207,7 @@ public class MyGameOverScreen : GUIItemsManager {
     }
 
     private void Update() {
-        if (Time.time - laadTime >= delay) {
+        if (Time.time - loadTime >= delay) {
             // The flag makes the clip start once, instead of restarting on every frame after the
             // delay.
             if (!changed) {

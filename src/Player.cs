@@ -70,7 +70,7 @@ public class Player : MonoBehaviour
 								print ("Jump right");
 								if (targetX < rightX) {
 									targetX += 2;
-									JupmPlayer (new Vector3 (forwardSpeed / 6, forwardSpeed / 6, forwardSpeed / 6));
+									JumpPlayer (new Vector3 (forwardSpeed / 6, forwardSpeed / 6, forwardSpeed / 6));
 								}
 								
 								previousMouse = Vector3.zero;
@@ -84,7 +84,7 @@ public class Player : MonoBehaviour
 								print ("Jump Left");
 								if (targetX > leftX) {
 									targetX -= 2;
-									JupmPlayer (new Vector3 (-(forwardSpeed / 6), forwardSpeed / 6, forwardSpeed / 6));
+									JumpPlayer (new Vector3 (-(forwardSpeed / 6), forwardSpeed / 6, forwardSpeed / 6));
 								}
 								
 								previousMouse = Vector3.zero;
@@ -119,7 +119,7 @@ public class Player : MonoBehaviour
 		}
 
 	}
-	void JupmPlayer (Vector3 jumpdirection)
+	void JumpPlayer (Vector3 jumpdirection)
 	{
 		Physics.IgnoreLayerCollision (8, 9);
 		PlayerStartZ = transform.position.z;

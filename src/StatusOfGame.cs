@@ -119,11 +119,11 @@ public class StatusOfGame : MonoBehaviour
 
         // After the last stored value, one call returns 0 and rewinds. An array of n values
         // therefore yields n values, then a 0, then repeats.
-        int selectanNoIndex = 0;
+        int selectedNo = 0;
         if (currentSelectedIndex < RandomNumbers.Length)
         {
 
-            selectanNoIndex = RandomNumbers[currentSelectedIndex];
+            selectedNo = RandomNumbers[currentSelectedIndex];
             currentSelectedIndex++;
         }
         else
@@ -131,7 +131,7 @@ public class StatusOfGame : MonoBehaviour
             currentSelectedIndex = 0;
         }
 
-        return selectanNoIndex;
+        return selectedNo;
     }
 
     int currentSelectedIndex;

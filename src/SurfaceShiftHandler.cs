@@ -51,13 +51,13 @@ public class SurfaceShiftHandler : MonoBehaviour
             // Once the camera reaches this segment's centre z plus half its length, the segment's
             // children are cleared. The segment then moves ahead of relativeSurface and is
             // refilled by LevelCreation.
-            if (CameraHandler.instance1.transform.position.z >= transform.position.z + transform.localScale.z / 2)
+            if (CameraHandler.instance.transform.position.z >= transform.position.z + transform.localScale.z / 2)
             {
                 for(int i = 0; i < transform.childCount ; i++){
                     Destroy(transform.GetChild(i).gameObject);
                 }
                 transform.position = relativeSurface.position + relativeSurface.forward * transform.localScale.z;
-                LevelHandler.instance2.LevelCreation(transform.gameObject);
+                LevelHandler.instance.LevelCreation(transform.gameObject);
             }
         }
     }
