@@ -5,11 +5,11 @@ using CJSON;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 21 to 23: calls.</summary>
+/// <summary>Calls.</summary>
 public class CallTests
 {
     [Fact]
-    public void Job21_JsonEncodesMapsListsStringsNumbersAndBoolsAndDecodesThem()
+    public void JsonEncodesMapsListsStringsNumbersAndBoolsAndDecodesThem()
     {
         var map = new Dictionary<string, object> { ["list"] = new ArrayList { 1, "two" }, ["name"] = "cube \"3D\"", ["n"] = 2.5, ["ok"] = true };
         string text = JSONObjectExt.encode(map);
@@ -32,7 +32,7 @@ public class CallTests
     }
 
     [Fact]
-    public void Job22_GetRewardPaysUnrewardedCheckpointsWhoseSurvivalTimeIsReached()
+    public void GetRewardPaysUnrewardedCheckpointsWhoseSurvivalTimeIsReached()
     {
         CheckPointHandler handler = new GameObject("CheckPoints").AddComponent<CheckPointHandler>();
         handler._CheckPoints = new List<CheckPoint> { Point(10, 50, false), Point(15, 30, true), Point(20, 5, false), Point(30, 70, false) };
@@ -43,7 +43,7 @@ public class CallTests
     }
 
     [Fact]
-    public void Job23_RandomNumbersAreOneToNShuffledThenZeroThenAgain()
+    public void RandomNumbersAreOneToNShuffledThenZeroThenAgain()
     {
         StatusOfGame status = new GameObject("StatusOfGame").AddComponent<StatusOfGame>();
         status.SetRandomNumbers(6);

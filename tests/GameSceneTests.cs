@@ -3,14 +3,14 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 1 to 14, in the game scene that the example builds.</summary>
+/// <summary>The game scene that the example builds.</summary>
 public class GameSceneTests
 {
     static StatusOfGame Status => StatusOfGame.instance;
     static GameObject Player => Find("Player(Clone)");
 
     [Fact]
-    public void Job01_HomePageShowsBestTimeAndPlayStartsARun()
+    public void HomePageShowsBestTimeAndPlayStartsARun()
     {
         Level(1);
         Assert.Equal("0.00 Sec", Find("BestTime").GetComponent<GUIText>().text);
@@ -26,7 +26,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job01_SettingOpensTheOptOutPopupAndPlayWaitsUntilItCloses()
+    public void SettingOpensTheOptOutPopupAndPlayWaitsUntilItCloses()
     {
         Level(1);
         Tap("Setting");
@@ -40,7 +40,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job02_CountdownStepsEachSecondThenStartsTrackAndCube()
+    public void CountdownStepsEachSecondThenStartsTrackAndCube()
     {
         Level(1);
         Tap("Play");
@@ -59,7 +59,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job02_SlowMotionHalvesEachStep()
+    public void SlowMotionHalvesEachStep()
     {
         Level(1);
         new GameObject("SlowMotion(Clone)");
@@ -69,7 +69,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job03_TapJumpsTheCubeOnAParabolaOnceFromTheGround()
+    public void TapJumpsTheCubeOnAParabolaOnceFromTheGround()
     {
         Level(1);
         StartRun();
@@ -86,7 +86,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job04_TracksMoveLoopAndGetObstacles()
+    public void TracksMoveLoopAndGetObstacles()
     {
         Level(1);
         StartRun();
@@ -111,7 +111,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job04_ObstaclesComeFromTheCurrentLevelInShuffledOrder()
+    public void ObstaclesComeFromTheCurrentLevelInShuffledOrder()
     {
         Level(1);
         ObstacleCreation obstacles = GameManager.instance._ObstaclesCreation;
@@ -130,7 +130,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job04_FallingObstacleMovesToItsPointOnceThePlayerIsNear()
+    public void FallingObstacleMovesToItsPointOnceThePlayerIsNear()
     {
         Scene(() => new GameObject("Player(Clone)"));
         FallingObstacle falling = new GameObject("Rock").AddComponent<FallingObstacle>();
@@ -147,7 +147,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job05_RunTimeCountsWhileRunningAndIsShownAndSaved()
+    public void RunTimeCountsWhileRunningAndIsShownAndSaved()
     {
         Level(1);
         Tap("Play");
@@ -170,7 +170,7 @@ public class GameSceneTests
     [InlineData(eEXTERNAL_Build_Type.Premium, 2, false, true)]
     [InlineData(eEXTERNAL_Build_Type.Demo, 1, true, true)]
     [InlineData(eEXTERNAL_Build_Type.Developer, 1, false, false)]
-    public void Job06_HittingAnEnemyFollowsTheBuildType(eEXTERNAL_Build_Type buildType, int level, bool revive, bool gameOver)
+    public void HittingAnEnemyFollowsTheBuildType(eEXTERNAL_Build_Type buildType, int level, bool revive, bool gameOver)
     {
         Level(level, buildType);
         RunIntoObstacle();
@@ -183,7 +183,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job07_VideoAnsweredTrueRevivesAndTheNextHitEndsTheRun()
+    public void VideoAnsweredTrueRevivesAndTheNextHitEndsTheRun()
     {
         Level(1, eEXTERNAL_Build_Type.Premium);
         RunIntoObstacle();
@@ -204,7 +204,7 @@ public class GameSceneTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void Job07_CloseOrHeldEscapeEndsTheRun(bool escape)
+    public void CloseOrHeldEscapeEndsTheRun(bool escape)
     {
         Level(1, eEXTERNAL_Build_Type.Premium);
         RunIntoObstacle();
@@ -217,7 +217,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job08_GameOverButtonsAct()
+    public void GameOverButtonsAct()
     {
         Level(1);
         QuickGameOver();
@@ -261,7 +261,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job08_PurchasesAnswerUnpaidUnlessATestPays()
+    public void PurchasesAnswerUnpaidUnlessATestPays()
     {
         Level(1);
         QuickGameOver();
@@ -286,7 +286,7 @@ public class GameSceneTests
     [InlineData(eEXTERNAL_Build_Type.Custom, "SignInLabel GoogleLogo GoogleSignInButton  HighScoreAndroidButton RemoveAdds ReturnToMenu")]
     [InlineData(eEXTERNAL_Build_Type.CustomWithQuit, "SignInLabel GoogleLogo GoogleSignInButton  HighScoreAndroidButton RemoveAdds")]
     [InlineData(eEXTERNAL_Build_Type.Demo, "")]
-    public void Job08_EachBuildTypeHidesItsButtons(eEXTERNAL_Build_Type buildType, string hidden)
+    public void EachBuildTypeHidesItsButtons(eEXTERNAL_Build_Type buildType, string hidden)
     {
         Level(1, buildType);
         QuickGameOver();
@@ -296,7 +296,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job08_ReturnToMenuQuitsAndEscapeReloadsLevel1()
+    public void ReturnToMenuQuitsAndEscapeReloadsLevel1()
     {
         Level(1, eEXTERNAL_Build_Type.CustomWithQuit);
         QuickGameOver();
@@ -309,7 +309,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job09_AdsReachThePlatformAtMostOneFullScreenAdAnInterval()
+    public void AdsReachThePlatformAtMostOneFullScreenAdAnInterval()
     {
         Level(0);
         Assert.DoesNotContain("Initialize", Output);
@@ -335,7 +335,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job09_AdsLoadPausesOnlyARun_AndACountdownGivesTheMotionBack()
+    public void AdsLoadPausesOnlyARun_AndACountdownGivesTheMotionBack()
     {
         Level(1);
         Find("AdsReceiver").SendMessage("OnAdsLoadPause");
@@ -363,7 +363,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job10_AreYouSureScreen()
+    public void AreYouSureScreen()
     {
         Level(1);
         GameObject screen = Find("AreYouSureScreen");
@@ -381,7 +381,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job11_TournamentShowsOnceAndAnswersTheSdk()
+    public void TournamentShowsOnceAndAnswersTheSdk()
     {
         Level(2);
         Seconds(1.1f);
@@ -428,7 +428,7 @@ public class GameSceneTests
     [InlineData(1, "countdown")]
     [InlineData(2, "run")]
     [InlineData(1, "home")]
-    public void Job12_TestGameOverButtonEndsTheRun(int level, string when)
+    public void TestGameOverButtonEndsTheRun(int level, string when)
     {
         Level(level);
         if (when == "countdown") Tap("Play");
@@ -441,7 +441,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job13_SoundSlotsAndMutes()
+    public void SoundSlotsAndMutes()
     {
         Level(1);
         Assert.Contains("[sound] music", Output);
@@ -465,7 +465,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void Job14_SpritesAreFittedOnceAfterEveryStart()
+    public void SpritesAreFittedOnceAfterEveryStart()
     {
         Screen.width = 1600;
         try

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 15 to 20: scripts started by putting them on an object.</summary>
+/// <summary>Scripts started by putting them on an object.</summary>
 public class ScriptTests
 {
     static GameObject Box(string name, Vector3 position, Vector3 scale)
@@ -15,7 +15,7 @@ public class ScriptTests
     }
 
     [Fact]
-    public void Job15_PlayerSwipesJumpOneLaneWithinBoundsAndLandOnBase1()
+    public void PlayerSwipesJumpOneLaneWithinBoundsAndLandOnBase1()
     {
         Player player = null;
         Scene(() =>
@@ -54,7 +54,7 @@ public class ScriptTests
     }
 
     [Fact]
-    public void Job16_PlayerSwapPrintsTheSwipe()
+    public void PlayerSwapPrintsTheSwipe()
     {
         Scene(() =>
         {
@@ -71,7 +71,7 @@ public class ScriptTests
     }
 
     [Fact]
-    public void Job17_PlayerJumpControllerRisesToVSquaredOverTwoGAndComesBack()
+    public void PlayerJumpControllerRisesToVSquaredOverTwoGAndComesBack()
     {
         GameObject obj = null;
         Scene(() => obj = new GameObject("Jumper"));
@@ -93,7 +93,7 @@ public class ScriptTests
     }
 
     [Fact]
-    public void Job18_ProjecLaunchesOnARightClick()
+    public void ProjecLaunchesOnARightClick()
     {
         Projec projec = null;
         Scene(() =>
@@ -115,7 +115,7 @@ public class ScriptTests
     [InlineData(-3f, "Untagged", true)]
     [InlineData(3f, "Untagged", false)]
     [InlineData(-3f, "Player", false)]
-    public void Job19_DragScriptFollowsTheMouseOnTheLeftHalfOnly(float x, string tag, bool moves)
+    public void DragScriptFollowsTheMouseOnTheLeftHalfOnly(float x, string tag, bool moves)
     {
         GameObject obj = null;
         Scene(() =>
@@ -133,7 +133,7 @@ public class ScriptTests
     }
 
     [Fact]
-    public void Job20_SurfaceShiftMovesPlanesBackAndRefillsOneBehindTheCamera()
+    public void SurfaceShiftMovesPlanesBackAndRefillsOneBehindTheCamera()
     {
         Transform plane1 = null, plane2 = null;
         SurfaceShiftHandler shift1 = null;
